@@ -1,0 +1,103 @@
+using System;
+using System.Xml;
+using GM8.XML;
+using InterfaceClass;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class GameManager31 : MonoBehaviour, IReturnCtrl, ISaveCtrl, IHelpCtrl
+{
+    private PopContainerItem[] popItems;
+
+    private Text codeLb;
+
+    private string currentName;
+
+    private string m_typeStr;
+
+    private string m_spriteStr;
+
+    public string typeStr
+    {
+        get { return m_typeStr; }
+        set { m_typeStr = value; }
+    }
+
+    public string spriteStr
+    {
+        get { return m_spriteStr; }
+        set { m_spriteStr = value; }
+    }
+
+    private void Start()
+    {
+        currentName = GameManagerHelper.CurrentName;
+
+        Umeng.Analytics.Event("31");
+
+        //初始化
+        loadFile(SettingParas.fileName);
+
+        //创建场景
+        GameSceneFactory.createGameScene("Xmls/" + currentName);
+
+
+        codeLb = GameObject.Find("Canvas/MainContainer/ScrollRect/Content/Label").GetComponent<Text>();
+
+        if (SettingParas.isShowPageNumber)
+        {
+            //显示页码
+            codeLb.text = "《建筑设计防火规范 GB50016-2014》";
+            if (GameManagerHelper.codePage != string.Empty)
+            {
+                codeLb.text += " P" + GameManagerHelper.codePage;
+            }
+
+            codeLb.text += "：";
+        }
+    }
+
+
+    public void returnBtnClicked()
+    {
+        MainManager.nodeID = currentName;
+        SceneManager.LoadScene("MainScene");
+    }
+
+
+    public void saveFile(string fileName)
+    {
+        XmlDocument xmlDoc = new XmlDocument();
+        string datas = DateTime.Now.ToFileTime().ToString();
+        string FilePath = Application.persistentDataPath + "//" + currentName + "." + datas + ".xml";
+        XmlElement node = xmlDoc.CreateElement("SaveFile");
+        if (fileName != string.Empty)
+        {
+            node.SetAttribute("FileName", fileName);
+        }
+        else
+        {
+            node.SetAttribute("FileName", m_typeStr);
+        }
+
+        node.SetAttribute("Type", currentName);
+        node.SetAttribute("CurrentName", currentName);
+        node.SetAttribute("TypeStr", "建筑设计防火规范");
+        node.SetAttribute("SpriteStr", m_spriteStr);
+        node.SetAttribute("Date", datas);
+        node.SetAttribute("Scene", "GameScene3");
+        xmlDoc.AppendChild(node);
+        xmlDoc.Save(FilePath);
+        new InterfaceClass.AlertContainer("收藏成功\n可在收藏栏中快速进入", false);
+    }
+
+    public void loadFile(string fileName)
+    {
+        if (fileName == string.Empty)
+        {
+            return;
+        }
+        new InterfaceClass.AlertContainer("文件已加载成功", false);
+    }
+}

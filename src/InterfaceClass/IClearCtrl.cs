@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace InterfaceClass
+{
+    public interface IClearCtrl
+    {
+        void clearBtnClicked();
+    }
+}

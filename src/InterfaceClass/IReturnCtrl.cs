@@ -1,0 +1,7 @@
+namespace InterfaceClass
+{
+    public interface IReturnCtrl
+    {
+        void returnBtnClicked();
+    }
+}
