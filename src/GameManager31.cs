@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using GM8.XML;
 using InterfaceClass;
 using UnityEngine;
 using UnityEngine.SceneManagement;
