@@ -200,7 +200,9 @@ namespace AppHost
 			if (Get<Toggle>(g) is Toggle toggle) return "[Toggle] " + (toggle.isOn ? "on" : "off");
 			if (Get<InputField>(g) is InputField input) return "[InputField] " + input.text;
 			if (Get<Dropdown>(g) is Dropdown dropdown) return "[Dropdown] " + dropdown.value + " " + dropdown.captionText.text;
-			return string.IsNullOrEmpty(label) ? null : "[Text] " + label;
+			if (!string.IsNullOrEmpty(label)) return "[Text] " + label;
+			Sprite sprite = Get<Image>(g)?.sprite;
+			return sprite == null ? null : "[Image] " + (sprite.name.Length > 0 ? sprite.name : sprite.texture.width + "x" + sprite.texture.height);
 		}
 	}
 }

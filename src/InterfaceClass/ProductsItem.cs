@@ -285,7 +285,7 @@ namespace InterfaceClass
 			GameManagerHelper.ScriptName = "GameManager" + typeValue;
 			if (currentName != null) {
 				//兼容不同的2个名称（Height1,Height1_1）
-				GameManagerHelper.ScriptName = "GameManager" + typeValue.Substring(0, 2);
+				GameManagerHelper.ScriptName = "GameManager" + typeValue.Split('_')[0];
 				GameManagerHelper.CurrentName = currentName;
 			}
 			//加载场景
