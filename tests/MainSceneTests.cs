@@ -36,11 +36,12 @@ namespace Tests
 		{
 			var host = new Host();
 			host.Run("click " + Items + "MainSceneItem(Clone)#5");
+			host.Run("click " + Items + "MainSceneSmallItem(Clone)");
 			Assert.Contains(Items + "MainSceneSmallItem(Clone)#2/VIPLb [Text] VIP", Host.Show());
 			host.Run("click " + Items + "MainSceneSmallItem(Clone)#2");
 			string shown = Host.Show();
 			Assert.Contains("Canvas/AlertWindow(Clone)/Label [Text] 该模块为高级功能", shown);
-			Assert.Contains("Canvas/LogoContainer/Label [Text] 设计数据表", shown);
+			Assert.Contains("Canvas/LogoContainer/Label [Text] 钢筋与混凝土", shown);
 		}
 
 		[Fact]
