@@ -64,6 +64,7 @@ namespace AppHost
 				case "type":
 					var input = Visible(arg).GetComponent<InputField>();
 					input.text = w.Length > 2 ? w[2] : string.Empty;
+					if (input.touchScreenKeyboard != null) input.touchScreenKeyboard.done = true;
 					input.onEndEdit.Invoke(input.text);
 					break;
 				case "select":
@@ -199,10 +200,14 @@ namespace AppHost
 			if (Get<Button>(g) != null) return "[Button] " + label;
 			if (Get<Toggle>(g) is Toggle toggle) return "[Toggle] " + (toggle.isOn ? "on" : "off");
 			if (Get<InputField>(g) is InputField input) return "[InputField] " + input.text;
+			if (Get<ScrollRect>(g) is ScrollRect scrollRect) return "[ScrollRect] content at " + scrollRect.content.localPosition;
 			if (Get<Dropdown>(g) is Dropdown dropdown) return "[Dropdown] " + dropdown.value + " " + dropdown.captionText.text;
 			if (!string.IsNullOrEmpty(label)) return "[Text] " + label;
 			Sprite sprite = Get<Image>(g)?.sprite;
-			return sprite == null ? null : "[Image] " + (sprite.name.Length > 0 ? sprite.name : sprite.texture.width + "x" + sprite.texture.height);
+			if (sprite == null) return null;
+			var rect = (RectTransform)g.transform;
+			return "[Image] " + (sprite.name.Length > 0 ? sprite.name : sprite.texture.width + "x" + sprite.texture.height)
+				+ ", " + rect.sizeDelta.x + "x" + rect.sizeDelta.y + (rect.inset.x != 0 || rect.inset.y != 0 ? " at " + rect.inset : "");
 		}
 	}
 }

@@ -28,7 +28,7 @@ namespace AppHost
 					Transform canvas = Canvas("MainContainer/ScrollRect", "Cover", "FileContainer", "ProductsContainer", "SettingsContainer", "LogoContainer/HelpBtn");
 					canvas.Find("MainContainer/ScrollRect/Content/Label").GetComponent<Text>();
 					canvas.Find("MainContainer/ScrollRect/Content").GetComponent<VerticalLayoutGroup>();
-					Root("GameManager", typeof(GameManagerHelper), typeof(PurchaseManager));
+					Root("GameManager", typeof(GameManagerHelper), typeof(PurchaseManager), typeof(ScrollRectManager));
 					Root("TrPayAgencyGo", typeof(TrPayAgency));
 					break;
 				case "Example":
@@ -79,7 +79,10 @@ namespace AppHost
 				t.Find("Dropdown").gameObject.AddComponent<DropdownCtrl>();
 			}
 			if (name.StartsWith("Image"))
+			{
 				t.Find("Image").gameObject.AddComponent<GameImageCtrl>();
+				((RectTransform)t.Find("Image")).sizeDelta = new Vector2(1060, name == "Image1" ? 869 : name == "Image2" ? 1304 : 1736);
+			}
 		}
 
 		static Transform Canvas(string scrollView, params string[] hidden)

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Unity player's frame loop: what the engine does between and around the scripts.
- * A frame runs pending Starts, Update, OnGUI, due Invokes and posted answers, tweens, then the
+ * A frame runs pending Starts, Update, LateUpdate, OnGUI, due Invokes and posted answers, tweens, then the
  * frame's Destroys and a pending scene load. The host drives it and feeds it input.
  */
 using System;
@@ -74,6 +74,7 @@ namespace UnityEngine
 				Call(b, "Start");
 			}
 			foreach (var b in behaviours.Where(b => b.started && b.gameObject.activeInHierarchy)) Call(b, "Update");
+			foreach (var b in behaviours.Where(b => b.started && b.gameObject.activeInHierarchy)) Call(b, "LateUpdate");
 			foreach (var b in ActiveBehaviours()) Call(b, "OnGUI");
 
 			foreach (var post in posts.Where(p => p.time <= Time.time).ToList())

@@ -79,7 +79,15 @@ namespace UnityEngine.UI
 
 		public bool isFocused => EventSystem.current.currentSelectedGameObject == gameObject;
 		/// <summary>The phone keyboard that the field opened when it was selected.</summary>
-		public TouchScreenKeyboard keyboard => m_Keyboard;
+		public TouchScreenKeyboard touchScreenKeyboard => m_Keyboard;
+
+		// Once the keyboard is done, the field lets go of the focus after the frame's updates.
+		void LateUpdate()
+		{
+			if (!isFocused || m_Keyboard == null || !m_Keyboard.done) return;
+			m_Keyboard = null;
+			EventSystem.current.SetSelectedGameObject(null);
+		}
 
 		public virtual void OnPointerDown(PointerEventData eventData)
 		{
