@@ -5,7 +5,7 @@
  * EnvironmentGrade or member dimensions. They share no state and need no call order. Each enum
  * lookup falls back to zero for an unlisted value, and the ultimate-strain method builds on the
  * characteristic compressive strength lookup. The three section coefficients interpolate linearly
- * between fixed C50 and C80 endpoints using the enum's integer value.
+ * between fixed C50 and C80 endpoints using the grade number in the type's name.
  */
 using Algorithm;
 using System.Collections.Generic;
@@ -537,10 +537,9 @@ namespace Algorithm
             }
             else
             {
-                // Interpolates linearly using the enum's integer value as the grade number,
-                // dropping 0.06 over 30 grades; if C60 has the value 60, this gives 0.8 - 10/30 *
-                // 0.06 = 0.78.
-                result = 0.8 - ((int)type - 50) / 30.0 * 0.06;
+                // Interpolates linearly on the grade number in the type's name, dropping 0.06 over
+                // 30 grades; C60 gives 0.8 - 10/30 * 0.06 = 0.78.
+                result = 0.8 - (int.Parse(type.ToString().Substring(1)) - 50) / 30.0 * 0.06;
             }
 
             return result;
@@ -562,9 +561,9 @@ namespace Algorithm
             }
             else
             {
-                // Follows the same ladder as β1 but runs from 1 down to 0.94; a C70 with integer
-                // value 70 gives 1 - 20/30 * 0.06 = 0.96.
-                result = 1 - ((int)type - 50) / 30.0 * 0.06;
+                // Follows the same ladder as β1 but runs from 1 down to 0.94; C70 gives
+                // 1 - 20/30 * 0.06 = 0.96.
+                result = 1 - (int.Parse(type.ToString().Substring(1)) - 50) / 30.0 * 0.06;
             }
 
             return result;
@@ -586,9 +585,8 @@ namespace Algorithm
             }
             else
             {
-                // Drops 0.2 across the C50 to C80 span; a type whose integer value is 65 yields 1
-                // - 15/30 * 0.2 = 0.9.
-                result = 1 - ((int)type - 50) / 30.0 * 0.2;
+                // Drops 0.2 across the C50 to C80 span; C65 yields 1 - 15/30 * 0.2 = 0.9.
+                result = 1 - (int.Parse(type.ToString().Substring(1)) - 50) / 30.0 * 0.2;
             }
 
             return result;
