@@ -7,8 +7,7 @@ namespace UnityEngine
 {
 	public class AndroidJavaObject
 	{
-		readonly string className;
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public AndroidJavaObject(string className, params object[] args) { }
 
 		public void Call(string methodName, params object[] args)
 		{

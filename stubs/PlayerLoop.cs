@@ -32,6 +32,7 @@ namespace UnityEngine
 		static readonly List<(float time, Action action)> posts = new List<(float, Action)>();
 		static readonly HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>();
 		internal static string pendingScene;
+		static float time;
 
 		public static IReadOnlyList<GameObject> Roots => roots;
 
@@ -47,7 +48,7 @@ namespace UnityEngine
 			pendingKeys.Clear(); Input.keysDown.Clear(); TouchFrames.Clear(); RaycastHits.Clear();
 			Input.touches = new Touch[0];
 			PlayerPrefs.values.Clear(); Printed.Clear(); DG.Tweening.TweenRunner.tweens.Clear();
-			quit = false; pendingScene = null; Time.time = 0;
+			quit = false; pendingScene = null; time = 0;
 		}
 
 		public static void PressKey(KeyCode key) => pendingKeys.Add(key);
@@ -62,7 +63,7 @@ namespace UnityEngine
 
 		public static void RunFrame()
 		{
-			Time.time += FrameTime;
+			time += FrameTime;
 			Input.keysDown.UnionWith(pendingKeys);
 			pendingKeys.Clear();
 			Input.touches = TouchFrames.Count > 0 ? TouchFrames.Dequeue() : new Touch[0];
@@ -77,7 +78,7 @@ namespace UnityEngine
 			foreach (var b in behaviours.Where(b => b.started && b.gameObject.activeInHierarchy)) Call(b, "LateUpdate");
 			foreach (var b in ActiveBehaviours()) Call(b, "OnGUI");
 
-			foreach (var post in posts.Where(p => p.time <= Time.time).ToList())
+			foreach (var post in posts.Where(p => p.time <= time).ToList())
 			{
 				posts.Remove(post);
 				Guard(post.action);
@@ -117,7 +118,7 @@ namespace UnityEngine
 			roots.ToList().SelectMany(Descendants).Where(g => g.activeInHierarchy)
 				.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
-		internal static void Post(Action action, float delay) => posts.Add((Time.time + delay, action));
+		internal static void Post(Action action, float delay) => posts.Add((time + delay, action));
 
 		internal static void Wake(MonoBehaviour behaviour)
 		{

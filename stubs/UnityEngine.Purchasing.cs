@@ -30,8 +30,7 @@ namespace UnityEngine.Purchasing
 	public class ProductDefinition
 	{
 		public string id { get; }
-		public ProductType type { get; }
-		public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+		public ProductDefinition(string id) { this.id = id; }
 	}
 
 	public class Product
@@ -58,7 +57,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			products.Add(new ProductDefinition(id, type));
+			products.Add(new ProductDefinition(id));
 			return this;
 		}
 	}
@@ -79,7 +78,7 @@ namespace UnityEngine.Purchasing
 
 			public void InitiatePurchase(string productId)
 			{
-				var definition = products.FirstOrDefault(p => p.id == productId) ?? new ProductDefinition(productId, ProductType.NonConsumable);
+				var definition = products.FirstOrDefault(p => p.id == productId) ?? new ProductDefinition(productId);
 				PlayerLoop.Print("store: purchase " + productId + " -> " + PurchaseFailureReason.PurchasingUnavailable);
 				PlayerLoop.Post(() => listener.OnPurchaseFailed(new Product(definition), PurchaseFailureReason.PurchasingUnavailable), 0);
 			}

@@ -16,15 +16,9 @@ namespace UnityEngine.SceneManagement
 
 	public static class SceneManager
 	{
-		static Scene active;
 		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-		public static Scene GetActiveScene() => active;
 		public static void LoadScene(string sceneName) => PlayerLoop.pendingScene = sceneName;
 
-		internal static void RaiseLoaded(string sceneName)
-		{
-			active = new Scene { name = sceneName };
-			sceneLoaded?.Invoke(active, LoadSceneMode.Single);
-		}
+		internal static void RaiseLoaded(string sceneName) => sceneLoaded?.Invoke(new Scene { name = sceneName }, LoadSceneMode.Single);
 	}
 }

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Unity engine (UnityEngine core): objects and their hierarchy, behaviours and their
- * lifecycle, resources, input, time, player prefs and application services. There is no rendering
+ * lifecycle, resources, input, player prefs and application services. There is no rendering
  * and no layout; PlayerLoop runs the frames for the host.
  */
 using System;
@@ -54,7 +54,6 @@ namespace UnityEngine
 			if (isSceneRoot) PlayerLoop.roots.Add(this);
 		}
 
-		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.parent == null ? PlayerLoop.roots.Contains(this) : transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
@@ -128,12 +127,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 	}
 
-	public class Behaviour : Component
-	{
-		public bool enabled = true;
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool awoken, started;
 
@@ -213,7 +207,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Camera : Behaviour { }
+	public class Camera : Component { }
 
 	public class TextAsset : Object
 	{
@@ -238,10 +232,9 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-			new Sprite { texture = texture, rect = rect, name = texture.name };
+			new Sprite { texture = texture, name = texture.name };
 	}
 
 	// Files under Resources/ by path without extension; a prefab path gives an empty GameObject that
@@ -323,7 +316,7 @@ namespace UnityEngine
 		public static void LogError(object message) => PlayerLoop.Print("error: " + message);
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
@@ -339,12 +332,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => touches[index];
-	}
-
-	public static class Time
-	{
-		public static float deltaTime => PlayerLoop.FrameTime;
-		public static float time { get; internal set; }
 	}
 
 	public enum TouchScreenKeyboardType { Default, NumbersAndPunctuation, NumberPad }
