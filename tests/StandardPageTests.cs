@@ -102,11 +102,15 @@ namespace Tests
 			Assert.Contains("Canvas/HelpImage(Clone)/Label [Text] 3/3", shown);
 			Assert.DoesNotContain("HelpImage(Clone)/Btn2", shown);
 			host.Run("click Canvas/HelpImage(Clone)/Btn1");
-			host.Run("click Canvas/HelpImage(Clone)/Btn1");
-			Assert.Contains("Canvas/HelpImage(Clone)/Label [Text] 1/3", Host.Show());
+			Assert.Contains("Canvas/HelpImage(Clone)/Label [Text] 2/3", Host.Show());
 			Assert.Contains("open url: https://help.example/standards/12", host.Run("click Canvas/HelpImage(Clone)/UrlBtn"));
 			host.Run("click Canvas/LogoContainer/HelpBtn");
 			Assert.DoesNotContain("HelpImage(Clone)", Host.Show());
+
+			host = OpenStandard(1, 1);
+			host.Run("click Canvas/LogoContainer/HelpBtn");
+			host.Run("click Canvas/HelpImage(Clone)/Btn2");
+			Assert.Contains("Canvas/HelpImage(Clone)/Label [Text] 2/3", Host.Show());
 
 			host = OpenStandard(2, 2);
 			host.Run("click Canvas/LogoContainer/HelpBtn");

@@ -38,6 +38,7 @@ namespace InterfaceClass
                 {
                     string[] spNames = sceneNode.Attributes["HelpImage"].Value.Split('|');
                     GameObject helpImage = addNewHelpImage(canvasTransform);
+                    GameManagerHelper.helpSpIndex = 0;
                     Sprite[] helpSps = new Sprite[spNames.Length];
                     for (int i = 0; i < spNames.Length; i++)
                     {
