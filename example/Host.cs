@@ -18,6 +18,7 @@ namespace AppHost
 {
 	public class Host
 	{
+		static readonly string[] PathCommands = { "click", "type", "select", "touch", "pinch", "drag", "press" };
 		static bool sceneTableHooked;
 		readonly StringWriter output = new StringWriter();
 
@@ -57,18 +58,19 @@ namespace AppHost
 		void Execute(string[] w)
 		{
 			string arg = w.Length > 1 ? w[1] : string.Empty;
+			GameObject target = PathCommands.Contains(w[0]) ? Visible(arg) : null;
 			switch (w[0])
 			{
 				case "show": PlayerLoop.Print(Show()); break;
-				case "click": Click(Visible(arg)); break;
+				case "click": Click(target); break;
 				case "type":
-					var input = Visible(arg).GetComponent<InputField>();
+					var input = target.GetComponent<InputField>();
 					input.text = w.Length > 2 ? w[2] : string.Empty;
 					if (input.touchScreenKeyboard != null) input.touchScreenKeyboard.done = true;
 					input.onEndEdit.Invoke(input.text);
 					break;
 				case "select":
-					var dropdown = Visible(arg).GetComponent<Dropdown>();
+					var dropdown = target.GetComponent<Dropdown>();
 					dropdown.value = int.Parse(w[2]);
 					UnityEngine.Object.Destroy(dropdown.transform.Find("Dropdown List").gameObject);
 					break;
@@ -79,12 +81,12 @@ namespace AppHost
 				case "quit": Application.Quit(); break;
 				case "gui": PlayerLoop.PressGui(string.Join(" ", w.Skip(1))); break;
 				case "touch":
-					Point(Visible(arg));
+					Point(target);
 					PlayerLoop.TouchFrames.Enqueue(new[] { new Touch { phase = TouchPhase.Began } });
 					PlayerLoop.TouchFrames.Enqueue(new[] { new Touch { phase = TouchPhase.Ended } });
 					break;
 				case "pinch":
-					Point(Visible(arg));
+					Point(target);
 					bool grow = w.Length > 2 && w[2] == "out";
 					for (int i = 0; i < 4; i++)
 					{
@@ -98,15 +100,15 @@ namespace AppHost
 				case "drag":
 					string[] d = (w.Length > 2 ? w[2] : "0 0").Split(' ');
 					var drag = new PointerEventData(EventSystem.current) { delta = new Vector2(float.Parse(d[0], CultureInfo.InvariantCulture), float.Parse(d[1], CultureInfo.InvariantCulture)) };
-					Send<IBeginDragHandler>(Visible(arg), h => h.OnBeginDrag(drag));
-					Send<IDragHandler>(Visible(arg), h => h.OnDrag(drag));
-					Send<IEndDragHandler>(Visible(arg), h => h.OnEndDrag(drag));
+					Send<IBeginDragHandler>(target, h => h.OnBeginDrag(drag));
+					Send<IDragHandler>(target, h => h.OnDrag(drag));
+					Send<IEndDragHandler>(target, h => h.OnEndDrag(drag));
 					break;
 				case "press":
 					var pointer = new PointerEventData(EventSystem.current);
-					Send<IPointerDownHandler>(Visible(arg), h => h.OnPointerDown(pointer));
-					Send<IPointerUpHandler>(Visible(arg), h => h.OnPointerUp(pointer));
-					Send<IPointerClickHandler>(Visible(arg), h => h.OnPointerClick(pointer));
+					Send<IPointerDownHandler>(target, h => h.OnPointerDown(pointer));
+					Send<IPointerUpHandler>(target, h => h.OnPointerUp(pointer));
+					Send<IPointerClickHandler>(target, h => h.OnPointerClick(pointer));
 					break;
 				default: PlayerLoop.Print("unknown command: " + w[0]); break;
 			}

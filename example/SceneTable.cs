@@ -58,7 +58,7 @@ namespace AppHost
 						t.Find("Toggle" + (i + 1)).GetComponent<Toggle>().transform.Find("Label").GetComponent<Text>().text = payWays[i];
 					break;
 				case "SearchInput":
-					t.Find("InputField").GetComponent<InputField>();
+					t.Find("InputField").gameObject.AddComponent<InputField>();
 					break;
 				case "HelpImage":
 					Hide(t, "Btn1", "Btn2", "Label", "UrlBtn");
