@@ -518,6 +518,14 @@ namespace Algorithm
         }
 
         /// <summary>
+        /// The grade number in the type's name, for example 60 for C60.
+        /// </summary>
+        private static int gradeOf(ConcreteType type)
+        {
+            return int.Parse(type.ToString().Substring(1));
+        }
+
+        /// <summary>
         /// 系数β1を確定し
         /// </summary>
         public static double getBeta1OfConcrete(ConcreteType type)
@@ -539,7 +547,7 @@ namespace Algorithm
             {
                 // Interpolates linearly on the grade number in the type's name, dropping 0.06 over
                 // 30 grades; C60 gives 0.8 - 10/30 * 0.06 = 0.78.
-                result = 0.8 - (int.Parse(type.ToString().Substring(1)) - 50) / 30.0 * 0.06;
+                result = 0.8 - (gradeOf(type) - 50) / 30.0 * 0.06;
             }
 
             return result;
@@ -563,7 +571,7 @@ namespace Algorithm
             {
                 // Follows the same ladder as β1 but runs from 1 down to 0.94; C70 gives
                 // 1 - 20/30 * 0.06 = 0.96.
-                result = 1 - (int.Parse(type.ToString().Substring(1)) - 50) / 30.0 * 0.06;
+                result = 1 - (gradeOf(type) - 50) / 30.0 * 0.06;
             }
 
             return result;
@@ -586,7 +594,7 @@ namespace Algorithm
             else
             {
                 // Drops 0.2 across the C50 to C80 span; C65 yields 1 - 15/30 * 0.2 = 0.9.
-                result = 1 - (int.Parse(type.ToString().Substring(1)) - 50) / 30.0 * 0.2;
+                result = 1 - (gradeOf(type) - 50) / 30.0 * 0.2;
             }
 
             return result;
