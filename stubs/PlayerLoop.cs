@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static float FrameTime = 0.05f;
 		public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static TextWriter Out = Console.Out;
-		public static readonly List<string> Printed = new List<string>();
 		/// <summary>Fills a prefab asset (path, empty object) the first time it is loaded.</summary>
 		public static Action<string, GameObject> PrefabLoaded;
 		/// <summary>What a raycast under the pointer hits, topmost first.</summary>
@@ -38,7 +37,6 @@ namespace UnityEngine
 
 		public static void Print(string line)
 		{
-			Printed.Add(line);
 			Out.WriteLine(line);
 		}
 
@@ -47,7 +45,7 @@ namespace UnityEngine
 			roots.Clear(); kept.Clear(); destroyQueue.Clear(); posts.Clear(); guiPresses.Clear();
 			pendingKeys.Clear(); Input.keysDown.Clear(); TouchFrames.Clear(); RaycastHits.Clear();
 			Input.touches = new Touch[0];
-			PlayerPrefs.values.Clear(); Printed.Clear(); DG.Tweening.TweenRunner.tweens.Clear();
+			PlayerPrefs.values.Clear(); DG.Tweening.TweenRunner.tweens.Clear();
 			quit = false; pendingScene = null; time = 0;
 		}
 

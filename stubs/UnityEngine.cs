@@ -121,7 +121,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag => gameObject.tag;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
@@ -219,12 +218,10 @@ namespace UnityEngine
 	{
 		public int width { get; private set; }
 		public int height { get; private set; }
-		public byte[] data { get; private set; }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
 		public bool LoadImage(byte[] bytes)
 		{
-			data = bytes;
 			return true;
 		}
 	}

@@ -241,21 +241,30 @@ namespace Tests
 			Assert.Equal(0, MaterialTable.getFyOfSteelBar(SteelBarType.UserDefine));
 			Assert.Equal(210000, MaterialTable.getEsOfSteelBar(SteelBarType.HPB300));
 			Assert.Equal(200000, MaterialTable.getEsOfSteelBar(SteelBarType.HRB500));
-			Assert.Equal(15, MaterialTable.getCOfConcrete(MaterialTable.EnvironmentGrade.Thirdb, false));
+			Assert.Equal(50, MaterialTable.getCOfConcrete(MaterialTable.EnvironmentGrade.Thirdb, false));
+			Assert.Equal(20, MaterialTable.getCOfConcrete(MaterialTable.EnvironmentGrade.Seconda, true));
 			Assert.Equal(0.0033, MaterialTable.getE_cuOfConcrete(ConcreteType.C30));
-			Assert.Equal(0.003298, MaterialTable.getE_cuOfConcrete(ConcreteType.C80), 9);
+			Assert.Equal(0.0032, MaterialTable.getE_cuOfConcrete(ConcreteType.C60), 9);
+			Assert.Equal(0.0030, MaterialTable.getE_cuOfConcrete(ConcreteType.C80), 9);
 
 			Assert.Equal(0.8, MaterialTable.getBeta1OfConcrete(ConcreteType.C50));
 			Assert.Equal(0.78, MaterialTable.getBeta1OfConcrete(ConcreteType.C60), 9);
 			Assert.Equal(0.74, MaterialTable.getBeta1OfConcrete(ConcreteType.C80));
 			Assert.Equal(0.96, MaterialTable.getAlhpa1OfConcrete(ConcreteType.C70), 9);
 			Assert.Equal(0.9, MaterialTable.getBetacOfConcrete(ConcreteType.C65), 9);
+			foreach (var type in new[] { ConcreteType.C10, ConcreteType.UserDefine })
+			{
+				Assert.Equal(0.8, MaterialTable.getBeta1OfConcrete(type));
+				Assert.Equal(1, MaterialTable.getAlhpa1OfConcrete(type));
+				Assert.Equal(1, MaterialTable.getBetacOfConcrete(type));
+			}
 
 			Assert.Equal(200, MaterialTable.getSmaxOfBeam(300, false));
-			Assert.Equal(250, MaterialTable.getSmaxOfBeam(500, true));
+			Assert.Equal(200, MaterialTable.getSmaxOfBeam(500, true));
 			Assert.Equal(400, MaterialTable.getSmaxOfBeam(900, false));
 			Assert.Equal(1, MaterialTable.getPhiOfColumn(2.4, 300));
 			Assert.Equal(0.98, MaterialTable.getPhiOfColumn(3, 300));
+			Assert.Equal(0.32, MaterialTable.getPhiOfColumn(12, 300));
 			Assert.Equal(0.19, MaterialTable.getPhiOfColumn(15, 300));
 			Assert.Equal(0, MaterialTable.getPhiOfColumn(15.3, 300));
 		}

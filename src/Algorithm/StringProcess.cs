@@ -23,21 +23,21 @@ namespace Algorithm
 
     public enum ConcreteType
     {
-        C15,
-        C20,
-        C25,
-        C30,
-        C35,
-        C40,
-        C45,
-        C50,
-        C55,
-        C60,
-        C65,
-        C70,
-        C75,
-        C80,
-        C10,
+        C15 = 15,
+        C20 = 20,
+        C25 = 25,
+        C30 = 30,
+        C35 = 35,
+        C40 = 40,
+        C45 = 45,
+        C50 = 50,
+        C55 = 55,
+        C60 = 60,
+        C65 = 65,
+        C70 = 70,
+        C75 = 75,
+        C80 = 80,
+        C10 = 10,
         UserDefine
     }
 

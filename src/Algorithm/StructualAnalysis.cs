@@ -3,9 +3,9 @@
  * double array, and a static table of reinforced-concrete design values. The table methods are
  * independent switch lookups or threshold ladders keyed by ConcreteType, SteelBarType,
  * EnvironmentGrade or member dimensions. They share no state and need no call order. Each enum
- * lookup falls back to zero for an unlisted value, and the ultimate-strain method builds on the
- * characteristic compressive strength lookup. The three section coefficients interpolate linearly
- * between fixed C50 and C80 endpoints using the grade number in the type's name.
+ * lookup falls back to zero for an unlisted value. ConcreteType's integer value is the grade
+ * number: the ultimate strain reads it, and the three section coefficients interpolate linearly on
+ * it between fixed C50 and C80 endpoints.
  */
 using Algorithm;
 using System.Collections.Generic;
@@ -123,7 +123,7 @@ namespace Algorithm
         public static double getFckOfConcrete(ConcreteType type)
         {
             // Starts at zero so any ConcreteType without a case returns 0; this is the only
-            // concrete table returning double, and getE_cuOfConcrete reads it.
+            // concrete table returning double.
             double result = 0;
             switch (type)
             {
@@ -444,25 +444,25 @@ namespace Algorithm
         /// <param name="isSlab">板型かどうか</param>
         public static float getCOfConcrete(EnvironmentGrade grade,bool isSlab)
         {
-            // Every defined grade, First through Thirdb, maps to 15; only a value outside the enum
-            // reaches the default and returns 0.
+            // isSlab (slab, wall, shell) takes the thinner cover of each grade; beams and columns
+            // the thicker one. Only a value outside the enum reaches the default and returns 0.
             float result = 0;
             switch (grade)
             {
                 case EnvironmentGrade.First:
-                    result = 15;
+                    result = isSlab ? 15 : 20;
                     break;
                 case EnvironmentGrade.Seconda:
-                    result = 15;
+                    result = isSlab ? 20 : 25;
                     break;
                 case EnvironmentGrade.Secondb:
-                    result = 15;
+                    result = isSlab ? 25 : 35;
                     break;
                 case EnvironmentGrade.Thirda:
-                    result = 15;
+                    result = isSlab ? 30 : 40;
                     break;
                 case EnvironmentGrade.Thirdb:
-                    result = 15;
+                    result = isSlab ? 40 : 50;
                     break;
                 default:
                     break;
@@ -501,15 +501,10 @@ namespace Algorithm
         public static double getE_cuOfConcrete(ConcreteType type)
         {
             double result = 0;
-            // Uses the tabulated characteristic compressive strength rather than the grade number,
-            // so C30 feeds in 20.1.
-            double fck = getFckOfConcrete(type);
-
-            // Trace: C30 gives 0.0033 + 29.9/100000 = 0.003599, which the cap below cuts to
-            // 0.0033; C80 gives 0.0033 - 0.2/100000 = 0.003298.
-            result = 0.0033 - (fck - 50) / 100000.0;
-            // Caps the strain at 0.0033. Every table value up to C75 is below 50, so only C80 ends
-            // under the cap. An unlisted type reads fck 0 and also ends at 0.0033.
+            // Uses the grade number fcu,k: C30 gives 0.0033 + 20/100000, which the cap below cuts
+            // to 0.0033; C80 gives 0.0033 - 30/100000 = 0.0030.
+            result = 0.0033 - ((int)type - 50) / 100000.0;
+            // Caps the strain at 0.0033, so every grade up to C50 ends at 0.0033.
             if (result > 0.0033)
             {
                 result = 0.0033;
@@ -518,21 +513,12 @@ namespace Algorithm
         }
 
         /// <summary>
-        /// The grade number in the type's name, for example 60 for C60.
-        /// </summary>
-        private static int gradeOf(ConcreteType type)
-        {
-            return int.Parse(type.ToString().Substring(1));
-        }
-
-        /// <summary>
         /// 系数β1を確定し
         /// </summary>
         public static double getBeta1OfConcrete(ConcreteType type)
         {
             double result = 0;
-            // The comparison relies on ConcreteType ordering, so every type declared at or before
-            // C50 gets 0.8.
+            // The comparison reads the grade number, so every grade up to C50 gets 0.8.
             if (type <= ConcreteType.C50)
             {
                 result = 0.8;
@@ -545,9 +531,10 @@ namespace Algorithm
             }
             else
             {
-                // Interpolates linearly on the grade number in the type's name, dropping 0.06 over
-                // 30 grades; C60 gives 0.8 - 10/30 * 0.06 = 0.78.
-                result = 0.8 - (gradeOf(type) - 50) / 30.0 * 0.06;
+                // Interpolates linearly using the enum's integer value as the grade number,
+                // dropping 0.06 over 30 grades; C60 has the value 60, so this gives 0.8 - 10/30 *
+                // 0.06 = 0.78.
+                result = 0.8 - ((int)type - 50) / 30.0 * 0.06;
             }
 
             return result;
@@ -569,9 +556,9 @@ namespace Algorithm
             }
             else
             {
-                // Follows the same ladder as β1 but runs from 1 down to 0.94; C70 gives
-                // 1 - 20/30 * 0.06 = 0.96.
-                result = 1 - (gradeOf(type) - 50) / 30.0 * 0.06;
+                // Follows the same ladder as β1 but runs from 1 down to 0.94; a C70 with integer
+                // value 70 gives 1 - 20/30 * 0.06 = 0.96.
+                result = 1 - ((int)type - 50) / 30.0 * 0.06;
             }
 
             return result;
@@ -593,8 +580,9 @@ namespace Algorithm
             }
             else
             {
-                // Drops 0.2 across the C50 to C80 span; C65 yields 1 - 15/30 * 0.2 = 0.9.
-                result = 1 - (gradeOf(type) - 50) / 30.0 * 0.2;
+                // Drops 0.2 across the C50 to C80 span; a type whose integer value is 65 yields 1
+                // - 15/30 * 0.2 = 0.9.
+                result = 1 - ((int)type - 50) / 30.0 * 0.2;
             }
 
             return result;
@@ -623,10 +611,8 @@ namespace Algorithm
                     max = 200;
                 }
             }
-            else if (h < 500)
+            else if (h <= 500)
             {
-                // This band is 300 < h < 500 with a strict upper bound, so h = 500 falls into the
-                // next band and gets 250 or 350.
                 if (isBigLoad)
                 {
                     max = 200;
@@ -740,9 +726,12 @@ namespace Algorithm
             {
                 result = 0.36;
             }
+            else if (L0 / b <= 40)
+            {
+                result = 0.32;
+            }
             else if (L0 / b <= 42)
             {
-                // A ratio above 38 and up to 42, such as 40, gets 0.29.
                 result = 0.29;
             }
             else if (L0 / b <= 44)
