@@ -32,7 +32,7 @@ public class GameImageCtrl : MonoBehaviour
     private float originHeight;
     private Vector2 focus;
     /// <summary>
-    /// This is the finger spacing from the last frame in which a finger moved. Only its comparison
+    /// This is the finger spacing when a finger touched down or last moved. Only its comparison
     /// with the current spacing is used.
     /// </summary>
     private float lastDist;
@@ -73,7 +73,11 @@ public class GameImageCtrl : MonoBehaviour
             Touch t1 = Input.GetTouch(0);
             Touch t2 = Input.GetTouch(1);
             focus = (t1.position + t2.position) / 2;
-            if (t1.phase == TouchPhase.Moved || t2.phase == TouchPhase.Moved)
+            if (t1.phase == TouchPhase.Began || t2.phase == TouchPhase.Began)
+            {
+                lastDist = Vector2.Distance(t1.position, t2.position);
+            }
+            else if (t1.phase == TouchPhase.Moved || t2.phase == TouchPhase.Moved)
             {
                 //有两个触摸点，计算2点之间距离的变化
                 float currentDist = Vector2.Distance(t1.position, t2.position);
@@ -109,19 +113,18 @@ public class GameImageCtrl : MonoBehaviour
                 Vector2 uguiPos;
                 if (RectTransformUtility.ScreenPointToLocalPointInRectangle(rectTransform, focus, eventCamera, out uguiPos))
                 {
-                    // Keeps the focus point fixed on screen: the new inset is the old inset times
-                    // s, plus the focus times (1 - s). With s = 1.01, an inset of 0 and a focus at
-                    // x = 200, edgePos.x becomes -2.
-                    edgePos.x = edgePos.x * s + uguiPos.x * (1 - s);
-                    edgePos.y = edgePos.y * s + uguiPos.y * (1 - s);
+                    // Keeps the focus point fixed on screen: uguiPos is the focus measured from the
+                    // image's corner, and the inset moves by uguiPos times (1 - s). With s = 1.01
+                    // and a focus 200 from the left edge, edgePos.x moves by -2.
+                    edgePos.x = edgePos.x + uguiPos.x * (1 - s);
+                    edgePos.y = edgePos.y + uguiPos.y * (1 - s);
                     rectTransform.SetInsetAndSizeFromParentEdge(
                         RectTransform.Edge.Left, edgePos.x,
                         width + tempWidth);
-                    // Height grows by the same absolute amount, tempWidth, that is added to the
-                    // width.
+                    // Height grows by the same ratio, s, as the width.
                     rectTransform.SetInsetAndSizeFromParentEdge(
                         RectTransform.Edge.Top, -edgePos.y,
-                        height + tempWidth);
+                        height * s);
                 }
             }
         }

@@ -50,8 +50,8 @@ public class MainManager : MonoBehaviour
 	GameObject settingsContainer,helpInstructionsContainer,productsContainer,moreAppsContainer;
 
 	/// <summary>
-	/// Holds the items built by the last full load of a node. Entries can be null when `createItem`
-	/// meets an unknown Type.
+	/// Holds the items built by the last load of a node or of search results. Entries can be null
+	/// when `createItem` meets an unknown Type.
 	/// </summary>
 	MainSceneItem[] items;
 
@@ -226,14 +226,14 @@ public class MainManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Treats the device back key like the return button. At the root it asks to quit instead of
-	/// navigating.
+	/// Treats the device back key like the return button. At the root, with no search input open
+	/// and no table shown, it asks to quit instead of navigating.
 	/// </summary>
 	private void Update()
 	{
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
-			if(currentNode.Name == "MainItems")
+			if(currentNode.Name == "MainItems" && searchInputItem==null && !isListMode)
 			{
 				addQuitWindow();
 			}
@@ -670,9 +670,10 @@ public class MainManager : MonoBehaviour
 		}
 		else
 		{
+			items = new MainSceneItem[searchedItemsList.count];
 			for(int i=0; i<searchedItemsList.count; i++)
 			{
-				createItem(searchedItemsList.searchedItems[i].node, 0);
+				items[i]=createItem(searchedItemsList.searchedItems[i].node, 0);
 			}
 			resetItemParent();
 		}
@@ -1043,8 +1044,8 @@ public class MainManager : MonoBehaviour
 	// loadNode
 	public void loadNode(string ID)
 	{
-		// The node is found in a freshly parsed copy of the config, not in the tree under
-		// `mainItemsNode`.
+		// The node is found in the tree under `mainItemsNode`, so searches from it score its
+		// children.
 		setCurrentNode(getCurrentNode(ID));
 
 		switch(currentNode.Attributes["Type"].Value)
@@ -1068,18 +1069,12 @@ public class MainManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Parses the config again on every call and returns null when no node has the ID.
+	/// Looks the ID up under `mainItemsNode` and returns null when no node has it.
 	/// </summary>
 	XmlNode getCurrentNode(string ID)
 	{
-		TextAsset ta=Resources.Load("Xmls/MainSceneConfig",typeof(TextAsset)) as TextAsset;
-		XmlDocument xml=new XmlDocument();
-		StringReader readStr = new StringReader(ta.text);
-		xml.Load(readStr);
-		XmlNode node=xml.SelectSingleNode("GameScene/MainItems");
-
 		XmlNode targetNode = null;
-		searchNode(ID,node,ref targetNode);
+		searchNode(ID,mainItemsNode,ref targetNode);
 
 		return targetNode;
 	}

@@ -10,6 +10,7 @@ using UnityEngine.UI;
 public class SuperInputField : InputField
 {
     bool isOnDrag = false;
+    PointerEventData pointerDownData;
 
 
     /// <summary>
@@ -40,6 +41,8 @@ public class SuperInputField : InputField
     #region 重写方案
     public override void OnPointerDown(PointerEventData eventData)
     {
+        isOnDrag = false;
+        pointerDownData = eventData;
         Invoke("onPointerDown", 0.1f);
     }
     private void onPointerDown()
@@ -50,7 +53,7 @@ public class SuperInputField : InputField
             return;
         }
 
-        base.OnPointerDown(new PointerEventData(EventSystem.current));
+        base.OnPointerDown(pointerDownData);
 
     }
 

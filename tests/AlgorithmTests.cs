@@ -94,7 +94,10 @@ namespace Tests
 			Assert.Equal(new[] { "钢筋内皮尺寸差值=-0.231d", "=-4.62mm" }, inner.simpleResultOutput());
 			inner = new EndothelialSizeDiffenenceForRS { a = 120 };
 			inner.calculation();
-			Assert.Equal(0.056950, inner.diffenence / 20, 6);
+			Assert.Equal(0.056561, inner.diffenence / 20, 6);
+			inner = new EndothelialSizeDiffenenceForRS { a = 135, R = 4 };
+			inner.calculation();
+			Assert.Equal(0.710833, inner.diffenence / 20, 6);
 
 			var hook = new HookIncreaseLengthForRB { barType = SteelBarType.HPB300, hookType = HookIncreaseLengthForRB.HookType.SemiCircle, d = 10, lp = 30 };
 			hook.calculation();

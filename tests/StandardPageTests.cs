@@ -131,7 +131,10 @@ namespace Tests
 		[Fact]
 		public void BookmarksAreSavedListedOpenedAndDeleted()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "com.company.product", "files");
+			// A folder with more than two dots in its path, holding a file that is not a bookmark.
+			string dir = Path.Combine(Path.GetTempPath(), "v1.0." + Guid.NewGuid().ToString("N"), "com.company.product", "files");
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, "player.log"), string.Empty);
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
 			SettingParas.isSeniorAccount = true;
 			try
@@ -146,7 +149,7 @@ namespace Tests
 					Assert.Contains("umeng: event SaveFile", host.Run("click Canvas/AlertWindow(Clone)/Btn1"));
 					Assert.Contains("/Label [Text] 收藏成功", Host.Show());
 				}
-				Assert.Equal(2, Directory.GetFiles(dir).Length);
+				Assert.Equal(2, Directory.GetFiles(dir, "*.xml").Length);
 
 				host.Run("click Canvas/LogoContainer/FileBtn");
 				host.Run("click Canvas/FileContainer/Content/OpenBtn");
@@ -165,7 +168,7 @@ namespace Tests
 				host.Run("click " + Rows + "1/DeleteBtn");
 				Assert.Contains("Canvas/AlertWindow(Clone)/Label [Text] 确定删除该文件吗？", Host.Show());
 				host.Run("click Canvas/AlertWindow(Clone)/Btn1");
-				Assert.Single(Directory.GetFiles(dir));
+				Assert.Single(Directory.GetFiles(dir, "*.xml"));
 				Assert.Contains("OpenFileItem(Clone)/TitleLb [Text] 剧场收藏", Host.Show());
 			}
 			finally

@@ -1,5 +1,6 @@
 using AppHost;
 using InterfaceClass;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -22,7 +23,11 @@ namespace Tests
 		{
 			var host = OpenAllItemsPage();
 			host.Run("pinch " + Content + "Image1(Clone)/Image out");
-			Assert.Contains(Content + "Image1(Clone)/Image [Image] 1060x869, 1120x929 at", Host.Show());
+			var rect = (UnityEngine.RectTransform)Host.Find(Content + "Image1(Clone)/Image").transform;
+			Assert.Equal(1120, rect.sizeDelta.x);
+			Assert.Equal(869f / 1060 * 1120, rect.sizeDelta.y, 2);
+			// The point between the fingers, x = 540, stays over the same point of the image.
+			Assert.Equal(540f / 1060, (540 - rect.inset.x) / rect.sizeDelta.x, 4);
 			host.Run("pinch " + Content + "Image1(Clone)/Image in");
 			Assert.Contains(Content + "Image1(Clone)/Image [Image] 1060x869, 1060x869\n", Host.Show());
 		}
@@ -70,9 +75,14 @@ namespace Tests
 			item.input.onFocusDone.AddListener(() => focused++);
 			item.onTabDone.AddListener(() => tabbed++);
 
-			host.Run("drag " + Content + "Input1(Clone)/Input 0 -10");
-			host.Run("press " + Content + "Input1(Clone)/Input");
+			// A drag that begins within 0.1 s of the press keeps the field unfocused.
+			var pointer = new PointerEventData(EventSystem.current);
+			item.input.OnPointerDown(pointer);
+			item.input.OnBeginDrag(pointer);
+			host.Run("wait 0.2");
 			Assert.Equal(0, focused);
+			// A later drag leaves the next tap to focus the field.
+			host.Run("drag " + Content + "Input1(Clone)/Input 0 -10");
 			host.Run("press " + Content + "Input1(Clone)/Input");
 			Assert.Equal(1, focused);
 			host.Run("type " + Content + "Input1(Clone)/Input 新项目");

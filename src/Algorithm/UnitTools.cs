@@ -96,10 +96,10 @@ namespace Algorithm
                     value *= 1000;
                     break;
                 case LengthUnit.inch:
-                    value *= 25.4f;
+                    value *= 25.4;
                     break;
                 case LengthUnit.ft:
-                    value *= 304.8f;
+                    value *= 304.8;
                     break;
             }
             return value;

@@ -65,7 +65,7 @@ namespace Algorithm {
                 diffenence = 2 * R * System.Math.Tan(a/2) - (R+d/2) * a;
             }else {
                 a = (a-90) / 180 * System.Math.PI;
-                diffenence = 0.288 * d + 2 * R * System.Math.Tan(a/2) - (R + d / 2) * a; 
+                diffenence = 2 * R - (R + d / 2) * System.Math.PI / 2 + 2 * R * System.Math.Tan(a/2) - (R + d / 2) * a;
             }
         }
 

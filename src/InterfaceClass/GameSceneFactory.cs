@@ -243,7 +243,7 @@ namespace InterfaceClass
                 layoutGroup.spacing = spacing;
             }
 
-            XmlNodeList nodeList = gameItemsNode.ChildNodes;
+            XmlNodeList nodeList = gameItemsNode.SelectNodes("*");
             int count = nodeList.Count;
             GameItem[] items = new GameItem[count];
 

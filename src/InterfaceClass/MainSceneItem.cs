@@ -46,6 +46,7 @@ namespace InterfaceClass
 
         public MainSceneItem(GameObject obj)
         {
+            this.obj = obj;
             btn = obj.GetComponent<Button>();
             showImage = obj.transform.Find("Image").GetComponent<Image>();
             label1 = obj.transform.Find("Label1").GetComponent<Text>();

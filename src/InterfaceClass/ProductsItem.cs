@@ -110,7 +110,7 @@ namespace InterfaceClass
 			if(!Directory.Exists(dir))
 				return null;
 			
-			string[] GetDirectory = Directory.GetFiles(dir);
+			string[] GetDirectory = Directory.GetFiles(dir, "*.xml");
 			return OrderByDescending(GetDirectory);
 		}
 
@@ -119,7 +119,7 @@ namespace InterfaceClass
 			long[] dates = new long[length];
 			string[] results = new string[length];
 			for (int i = 0;i < length; i++) {
-				dates[i] = long.Parse(files[i].Split('.')[3]);
+				dates[i] = long.Parse(Path.GetFileNameWithoutExtension(files[i]).Split('.').Last());
 			}
 			long[] newDates = dates.OrderByDescending(x => x).ToArray();
 			for (int i = 0; i < length; i++) {
