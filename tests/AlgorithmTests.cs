@@ -215,10 +215,10 @@ namespace Tests
 			Assert.Equal(1.6, tools.getValue(120));
 
 			var item = new GameItem(null) { value = "25" };
-			StaticFunctions2.setItemsValueWithUnit(item, LengthUnit.cm);
+			StaticFunctions.setItemsValueWithUnit(item, LengthUnit.cm);
 			Assert.Equal("250", item.value);
 			item.value = "未知";
-			StaticFunctions2.setItemsValueWithUnit(item, LengthUnit.cm);
+			StaticFunctions.setItemsValueWithUnit(item, LengthUnit.cm);
 			Assert.Equal("未知", item.value);
 
 			Assert.Equal(new double[] { 30, 15, 20 }, GameSceneFactory.getSexagesimalValues("30-15-20"));

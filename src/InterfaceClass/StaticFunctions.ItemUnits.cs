@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 namespace InterfaceClass
 {
     //一些转换方法
-    public static class StaticFunctions2
+    public static partial class StaticFunctions
     {
         /// <summary>
         /// 将GameItem的值按指定的方式转换
