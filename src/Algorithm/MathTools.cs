@@ -91,9 +91,7 @@ namespace Algorithm {
         /// <param name="deg"></param>
         /// <returns></returns>
         public static double Deg2Rad(double deg) {
-            double rad;
-            rad = deg * Math.PI / 180;
-            return rad;
+            return deg * Math.PI / 180;
         }
 
         /// <summary>
@@ -113,9 +111,7 @@ namespace Algorithm {
         }
 
         public static double Deg2Rad(double a, double b, double c) {
-            double Deci;
-            Deci = Sexagesimal2Decimal(a, b, c);
-            return Deg2Rad(Deci);
+            return Deg2Rad(Sexagesimal2Decimal(a, b, c));
         }
 
         /// <summary>
@@ -144,9 +140,7 @@ namespace Algorithm {
         /// <param name="rad"></param>
         /// <returns></returns>
         public static double Rad2Deg(double rad) {
-            double deg;
-            deg = rad * 180 / Math.PI;
-            return deg;
+            return rad * 180 / Math.PI;
         }
 
         /// <summary>

@@ -101,8 +101,7 @@ namespace Algorithm {
             }
 
             if (isCSmall && c >= 3 && c <= 5) {
-                double temp = 0;
-                temp = 0.8 - 0.05 * (c - 3);
+                double temp = 0.8 - 0.05 * (c - 3);
                 la *= temp;
                 coefs.Add(System.Math.Round(temp,2, System.MidpointRounding.AwayFromZero));
             }

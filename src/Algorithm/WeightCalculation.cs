@@ -19,7 +19,7 @@ namespace Algorithm
 
         public static double steelPipeWeightCalculate(double D,double t,double density = 7.85)//D 直径 t 壁厚
         {
-            return Math.PI * density * (double)(D - t) * t / 1000.0;
+            return Math.PI * density * (D - t) * t / 1000.0;
         }
 
 		public static double galvanizedStraightSteelPipeWeightCalculate(out double c,int type,double D,double t,double density = 7.85)//常用直缝电焊钢管钢管

@@ -173,8 +173,7 @@ namespace InterfaceClass
             label2 = obj.transform.Find("Label2").GetComponent<Text>();
             label2.text = node.Attributes["Label2"].Value;
 
-            var sprite = StaticFunctions.getSpriteInResources(@"Pics/UIPics/Table");
-            showImage.sprite = sprite;
+            showImage.sprite = StaticFunctions.getSpriteInResources(@"Pics/UIPics/Table");
             //可选项
 
             if (node.Attributes["Xml"] != null)
@@ -216,8 +215,7 @@ namespace InterfaceClass
                 showImage.sprite = MainManager.mainManager.itemCImage;
             else
             {
-                var sprite = StaticFunctions.getSpriteInResources(@"Pics/UIPics/" + node.Attributes["Pic"].Value);
-                showImage.sprite = sprite;
+                showImage.sprite = StaticFunctions.getSpriteInResources(@"Pics/UIPics/" + node.Attributes["Pic"].Value);
             }
 
             //可选项
@@ -259,8 +257,7 @@ namespace InterfaceClass
                 showImage.sprite = MainManager.mainManager.itemBImage;
             else
             {
-                var sprite = StaticFunctions.getSpriteInResources(@"Pics/UIPics/" + node.Attributes["Pic"].Value);
-                showImage.sprite = sprite;
+                showImage.sprite = StaticFunctions.getSpriteInResources(@"Pics/UIPics/" + node.Attributes["Pic"].Value);
             }
 
             scriptName = node.Attributes["Script"].Value;
@@ -303,8 +300,7 @@ namespace InterfaceClass
                 showImage.sprite = MainManager.mainManager.itemAImage;
             else
             {
-                var sprite = StaticFunctions.getSpriteInResources(@"Pics/UIPics/" + node.Attributes["Pic"].Value);
-                showImage.sprite = sprite;
+                showImage.sprite = StaticFunctions.getSpriteInResources(@"Pics/UIPics/" + node.Attributes["Pic"].Value);
             }
         }
 
@@ -340,8 +336,7 @@ namespace InterfaceClass
                 showImage.sprite = MainManager.mainManager.itemBImage;
             else
             {
-                var sprite = StaticFunctions.getSpriteInResources(@"Pics/UIPics/" + node.Attributes["Pic"].Value);
-                showImage.sprite = sprite;
+                showImage.sprite = StaticFunctions.getSpriteInResources(@"Pics/UIPics/" + node.Attributes["Pic"].Value);
             }
 
 

@@ -18,7 +18,7 @@ namespace InterfaceClass
             doc.Load(new System.IO.StringReader(tempSettingContainers.text));
 
             XmlNodeList itemNodes =
-                ((XmlNode) doc).SelectSingleNode(@"GameScene/SettingsContainer")
+                doc.SelectSingleNode(@"GameScene/SettingsContainer")
                     .ChildNodes;
 
 

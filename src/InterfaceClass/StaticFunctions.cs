@@ -20,8 +20,7 @@ namespace InterfaceClass
         public static Sprite getSpriteInResources(string url)
         {
             Texture2D texture2d = (Texture2D)Resources.Load(url);
-            Sprite sprite = Sprite.Create(texture2d, new Rect(0, 0, texture2d.width, texture2d.height), new Vector2(0.5f, 0.5f));
-            return sprite;
+            return Sprite.Create(texture2d, new Rect(0, 0, texture2d.width, texture2d.height), new Vector2(0.5f, 0.5f));
         }
         /// <summary>
         /// 设置输入input的属性
@@ -213,8 +212,7 @@ namespace InterfaceClass
                     break;
             }
             texture2d.LoadImage(textAsset.bytes);
-            Sprite sprite = Sprite.Create(texture2d, new Rect(0, 0, texture2d.width, texture2d.height), new Vector2(0.5f, 0.5f));
-            return sprite;
+            return Sprite.Create(texture2d, new Rect(0, 0, texture2d.width, texture2d.height), new Vector2(0.5f, 0.5f));
         }
     }
 
