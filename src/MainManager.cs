@@ -200,12 +200,12 @@ public class MainManager : MonoBehaviour
 		popItems = PopContainerFactory.createPopItems("Xmls/MainSceneConfig");
 		// Listeners are bound by position in the config's pop-item list: 0 about, 1 more apps, 2
 		// purchase, 3 help, 4 the page-number toggle. Index 4 is first set to the saved setting.
-		popItems[0].addListiner(popItems1Clicked);
-		popItems[1].addListiner(popItems2Clicked);
-		popItems[2].addListiner(popItems3Clicked);
-		popItems[3].addListiner(popItems5Clicked);
+		popItems[0].addListiner(aboutItemClicked);
+		popItems[1].addListiner(moreAppsItemClicked);
+		popItems[2].addListiner(purchaseItemClicked);
+		popItems[3].addListiner(helpItemClicked);
 		popItems[4].setElement(SettingParas.isShowPageNumber);
-		popItems[4].addListiner(popItems6Clicked);
+		popItems[4].addListiner(pageNumberItemClicked);
 
 		// moreAppsContainer
 		createMoreAppsContainer();
@@ -363,8 +363,8 @@ public class MainManager : MonoBehaviour
 		}
 		Umeng.Analytics.Event("searched");
 
-		// The input is moved to sibling index 0. `destroyAllItems2` skips index 0, so result
-		// refreshes keep the input.
+		// The input is moved to sibling index 0. `destroyItemsButSearchInput` skips index 0, so
+		// result refreshes keep the input.
 		searchInputItem=addNewSearchInput(itemParent);
 
 		returnBtn.gameObject.SetActive(true);
@@ -381,8 +381,8 @@ public class MainManager : MonoBehaviour
 
 	void cancelBtnClicked()
 	{
-		// Rebuilds the current node's items first, then removes the input that `destroyAllItems2`
-		// had kept at index 0.
+		// Rebuilds the current node's items first, then removes the input that
+		// `destroyItemsButSearchInput` had kept at index 0.
 		loadCurentNode();
 
 		UnityEngine.GameObject.Destroy(searchInputItem);
@@ -414,7 +414,7 @@ public class MainManager : MonoBehaviour
 			for(int i=0; i<xmlNodes[j].ChildNodes.Count; i++)
 			{
 				XmlNode node=xmlNodes[j].ChildNodes[i];
-				int num=0;
+				int score=0;
 				string label1=node.Attributes["Label1"].Value;
 				int label1Length=label1.Length;
 				// Counts label characters, not query characters, so repeats count again. For
@@ -422,13 +422,13 @@ public class MainManager : MonoBehaviour
 				for(int i2=0; i2<label1Length; i2++)
 				{
 					if(words.Contains(label1[i2].ToString()))
-						num++;
+						score++;
 				}
 				// This bonus alone makes a node score 2, so an empty query still lists the
 				// children of the current node.
 				if(node.ParentNode==currentNode)
 				{
-					num+=2;
+					score+=2;
 				}
 				if(node.Attributes["Keywords"] != null)
 				{
@@ -439,20 +439,20 @@ public class MainManager : MonoBehaviour
 						// after it add nothing, but partial hits already counted before it stay.
 						if(words==strs[i2])
 						{
-							num+=5;
+							score+=5;
 							break;
 						}
 						int str2Length=strs[i2].Length;
 						for(int i3=0; i3<str2Length; i3++)
 						{
 							if(words.Contains(strs[i2][i3].ToString()))
-								num++;
+								score++;
 						}
 					}
 				}
-				if(num>0)
+				if(score>0)
 				{
-					SearchedItem searchedItem=new SearchedItem(node,num);
+					SearchedItem searchedItem=new SearchedItem(node,score);
 					searchedItemsList.addSearchedNode(searchedItem);
 				}
 			}
@@ -466,17 +466,17 @@ public class MainManager : MonoBehaviour
 				for(int i2=0; i2<xmlNodes[j].ChildNodes[i].ChildNodes.Count; i2++)
 				{
 					XmlNode node2=xmlNodes[j].ChildNodes[i].ChildNodes[i2];
-					int num=0;
+					int score=0;
 					string label1=node2.Attributes["Label1"].Value;
 					int label1Length=label1.Length;
 					for(int i3=0; i3<label1Length; i3++)
 					{
 						if(words.Contains(label1[i3].ToString()))
-							num++;
+							score++;
 					}
 					if(node2.ParentNode==currentNode)
 					{
-						num+=2;
+						score+=2;
 					}
 					if(node2.Attributes["Keywords"] != null)
 					{
@@ -485,20 +485,20 @@ public class MainManager : MonoBehaviour
 						{
 							if(words==strs[i3])
 							{
-								num+=5;
+								score+=5;
 								break;
 							}
 							int str2Length=strs[i3].Length;
 							for(int i4=0; i4<str2Length; i4++)
 							{
 								if(words.Contains(strs[i3][i4].ToString()))
-									num++;
+									score++;
 							}
 						}
 					}
-					if(num>0)
+					if(score>0)
 					{
-						SearchedItem searchedItem=new SearchedItem(node2,num);
+						SearchedItem searchedItem=new SearchedItem(node2,score);
 						searchedItemsList.addSearchedNode(searchedItem);
 					}
 				}
@@ -518,17 +518,17 @@ public class MainManager : MonoBehaviour
 					for(int i3=0; i3<xmlNodes[j].ChildNodes[i].ChildNodes[i2].ChildNodes.Count; i3++)
 					{
 						XmlNode node3=xmlNodes[j].ChildNodes[i].ChildNodes[i2].ChildNodes[i3];
-						int num=0;
+						int score=0;
 						string label1=node3.Attributes["Label1"].Value;
 						int label1Length=label1.Length;
 						for(int i4=0; i4<label1Length; i4++)
 						{
 							if(words.Contains(label1[i4].ToString()))
-								num++;
+								score++;
 						}
 						if(node3.ParentNode==currentNode)
 						{
-							num+=2;
+							score+=2;
 						}
 						if(node3.Attributes["Keywords"] != null)
 						{
@@ -537,20 +537,20 @@ public class MainManager : MonoBehaviour
 							{
 								if(words==strs[i4])
 								{
-									num+=5;
+									score+=5;
 									break;
 								}
 								int str2Length=strs[i4].Length;
 								for(int i5=0; i5<str2Length; i5++)
 								{
 									if(words.Contains(strs[i4][i5].ToString()))
-										num++;
+										score++;
 								}
 							}
 						}
-						if(num>0)
+						if(score>0)
 						{
-							SearchedItem searchedItem=new SearchedItem(node3,num);
+							SearchedItem searchedItem=new SearchedItem(node3,score);
 							searchedItemsList.addSearchedNode(searchedItem);
 						}
 					}
@@ -658,7 +658,7 @@ public class MainManager : MonoBehaviour
 	/// </summary>
 	void loadNewScenes(bool isSearchList)
 	{
-		destroyAllItems2();
+		destroyItemsButSearchInput();
 		if(isSearchList)
 		{
 			addSearchItemsTitle(itemParent);
@@ -741,7 +741,7 @@ public class MainManager : MonoBehaviour
 			GameObject.Destroy(itemParent.GetChild(i).gameObject);
 		}
 	}
-	void destroyAllItems2()
+	void destroyItemsButSearchInput()
 	{
 		// Starts at index 1 so that child 0, the search input placed there by `searchBtnClicked`,
 		// survives.
@@ -845,7 +845,7 @@ public class MainManager : MonoBehaviour
 			{
 				logoLbText = currentNode.Attributes[2].Value;
 			}
-			destroyAllItems2();
+			destroyItemsButSearchInput();
 
 			XmlNodeList xmlNodes=currentNode.ChildNodes;
 			int nodeCount=xmlNodes.Count;
@@ -892,7 +892,7 @@ public class MainManager : MonoBehaviour
 
 	}
 
-	void popItems1Clicked()
+	void aboutItemClicked()
 	{
 		settingsContainer.SetActive(false);
 		lastWindow=new AlertWindow(true);
@@ -902,7 +902,7 @@ public class MainManager : MonoBehaviour
 		lastWindow.addListener1(aboutWindowBtn1Clicked);
 	}
 
-	void popItems2Clicked()
+	void moreAppsItemClicked()
 	{
 		settingsContainer.SetActive(false);
 		cover.SetActive(true);
@@ -915,7 +915,7 @@ public class MainManager : MonoBehaviour
 	/// Paying users get a thank-you alert that offers a further reward purchase; everyone else goes
 	/// straight to the purchase flow.
 	/// </summary>
-	void popItems3Clicked()
+	void purchaseItemClicked()
 	{
 		settingsContainer.SetActive(false);
 		if(SettingParas.isSeniorAccount)
@@ -933,10 +933,10 @@ public class MainManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same paid-user branch as `popItems3Clicked`. For others it asks for confirmation and then
+	/// Same paid-user branch as `purchaseItemClicked`. For others it asks for confirmation and then
 	/// calls `OnRestoreClicked`.
 	/// </summary>
-	void popItems4Clicked()
+	void restoreItemClicked()
 	{
 		settingsContainer.SetActive(false);
 		if(SettingParas.isSeniorAccount)
@@ -960,7 +960,7 @@ public class MainManager : MonoBehaviour
 	/// Clears the help content before the factory refills it; the deferred Destroy keeps the loop
 	/// count stable.
 	/// </summary>
-	void popItems5Clicked()
+	void helpItemClicked()
 	{
 		settingsContainer.SetActive(false);
 
@@ -980,7 +980,7 @@ public class MainManager : MonoBehaviour
 		Application.OpenURL(SettingParas.officialUrl);
 	}
 
-	void popItems6Clicked(bool value)
+	void pageNumberItemClicked(bool value)
 	{
 		// The value is stored before the paid check. For non-paying users the toggle is then set
 		// back to off and a purchase alert is shown.
