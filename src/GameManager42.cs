@@ -68,8 +68,8 @@ public class GameManager42 : MonoBehaviour, IReturnCtrl, ISaveCtrl, IHelpCtrl
     public void saveFile(string fileName)
     {
         XmlDocument xmlDoc = new XmlDocument();
-        string datas = DateTime.Now.ToFileTime().ToString();
-        string FilePath = Application.persistentDataPath + "//" + currentName + "." + datas + ".xml";
+        string dateStr = DateTime.Now.ToFileTime().ToString();
+        string FilePath = Application.persistentDataPath + "//" + currentName + "." + dateStr + ".xml";
         XmlElement node = xmlDoc.CreateElement("SaveFile");
         if (fileName != string.Empty)
         {
@@ -83,7 +83,7 @@ public class GameManager42 : MonoBehaviour, IReturnCtrl, ISaveCtrl, IHelpCtrl
         node.SetAttribute("Type", currentName);
         node.SetAttribute("TypeStr", "民用建筑隔声设计规范");
         node.SetAttribute("SpriteStr", m_spriteStr);
-        node.SetAttribute("Date", datas);
+        node.SetAttribute("Date", dateStr);
         node.SetAttribute("Scene", "GameScene3");
         node.SetAttribute("CurrentName", currentName);
         xmlDoc.AppendChild(node);

@@ -190,21 +190,21 @@ namespace InterfaceClass
             }
 
             // Check if need a auto load
-            IAutoSaveCtrl autoSaveCrtrl = GameObject.Find("GameManager").GetComponent<IAutoSaveCtrl>();
-            if (SettingParas.isAutoSave && autoSaveCrtrl != null && SettingParas.fileName == string.Empty)
+            IAutoSaveCtrl autoSaveCtrl = GameObject.Find("GameManager").GetComponent<IAutoSaveCtrl>();
+            if (SettingParas.isAutoSave && autoSaveCtrl != null && SettingParas.fileName == string.Empty)
             {
-                if (autoSaveCrtrl.isAutoFileExist)
+                if (autoSaveCtrl.isAutoFileExist)
                 {
                     var alertWindow = new AlertWindow(true);
                     alertWindow.setElement("是否载入上一次编辑的数据?");
                     alertWindow.setLabelBigSize();
                     alertWindow.addListener2(delegate
                     {
-                        autoSaveCrtrl.autoLoadFile();
+                        autoSaveCtrl.autoLoadFile();
                     });
                     alertWindow.addListener1(delegate
                     {
-                        autoSaveCrtrl.createNewFile();
+                        autoSaveCtrl.createNewFile();
                     });
                 }
             }

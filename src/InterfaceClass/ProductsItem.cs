@@ -110,8 +110,8 @@ namespace InterfaceClass
 			if(!Directory.Exists(dir))
 				return null;
 			
-			string[] GetDirectory = Directory.GetFiles(dir, "*.xml");
-			return OrderByDescending(GetDirectory);
+			string[] files = Directory.GetFiles(dir, "*.xml");
+			return OrderByDescending(files);
 		}
 
 		public static string[] OrderByDescending(string[] files) {
