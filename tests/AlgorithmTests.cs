@@ -11,7 +11,7 @@ namespace Tests
 {
 	public class AlgorithmTests
 	{
-		// J13: lab = α·fy/ft·d, la = ζa·lab rounded to whole d, ll = ζl·la.
+		// lab = α·fy/ft·d, la = ζa·lab rounded to whole d, ll = ζl·la.
 		[Fact]
 		public void AnchorageAndLapLengths()
 		{
@@ -54,7 +54,7 @@ namespace Tests
 			Assert.Equal(new[] { "钢筋直径d≤25时，", "受拉钢筋的抗震锚固长度laE=la", "=25d", "=150mm＜200mm" }, anchorage.simpleResultOutput());
 		}
 
-		// J14: As = n·π·d²/4, compared as areas, as areas times fy, or per spacing.
+		// As = n·π·d²/4, compared as areas, as areas times fy, or per spacing.
 		[Fact]
 		public void SubstitutionChecksPassAndFail()
 		{
@@ -78,7 +78,7 @@ namespace Tests
 			Assert.Equal(new[] { "代换后的钢筋间距s≤269mm" }, spacing.simpleResultOutput());
 		}
 
-		// J15: outer and inner size differences of a bend of radius R·d, below and above 90°.
+		// Outer and inner size differences of a bend of radius R·d, below and above 90°.
 		[Fact]
 		public void BendDifferencesAndHookLengths()
 		{
@@ -110,7 +110,7 @@ namespace Tests
 			Assert.Equal(35.68, hook.lz, 9);
 		}
 
-		// J16: A, y, I, W = I/y and i = √(I/A).
+		// A, y, I, W = I/y and i = √(I/A).
 		[Fact]
 		public void SectionProperties()
 		{
@@ -127,7 +127,7 @@ namespace Tests
 			Assert.Equal("计算长细比为\nλ<size=30> x </size>=l<size=30> 0 </size>/i<size=30> x </size>\n=15000", SectionCalculation.slendernessRatioCalculateStr(1, 300, 2));
 		}
 
-		// J17: weight = length × unit weight, pipes by π·ρ·(D − t)·t.
+		// Weight = length × unit weight, pipes by π·ρ·(D − t)·t.
 		[Fact]
 		public void Weights()
 		{
@@ -142,7 +142,7 @@ namespace Tests
 			Assert.Equal(0, WeightCalculation.getDensity(9));
 		}
 
-		// J18: units through mm (or g), rounding away from zero, degrees and interpolation.
+		// Units through mm (or g), rounding away from zero, degrees and interpolation.
 		[Theory]
 		[InlineData(LengthUnit.mm, 1)]
 		[InlineData(LengthUnit.cm, 10)]
@@ -231,7 +231,7 @@ namespace Tests
 			Assert.False(input.IsSameOrSubclassOf<Button>());
 		}
 
-		// J19: design values by grade and bar type; β1, α1 and βc fall linearly from C50 to C80.
+		// Design values by grade and bar type; β1, α1 and βc fall linearly from C50 to C80.
 		[Fact]
 		public void MaterialTables()
 		{
