@@ -105,8 +105,8 @@ namespace Algorithm
         public enum EnvironmentGrade
         {
             /// <summary>
-            /// Declaration order gives First through Thirdb the underlying values 0 to 4; in the
-            /// shown code only getCOfConcrete switches on them.
+            /// Declaration order gives First through Thirdb the underlying values 0 to 4; only
+            /// getCOfConcrete switches on them.
             /// </summary>
             First,
             Seconda,

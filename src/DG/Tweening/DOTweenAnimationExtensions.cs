@@ -12,8 +12,7 @@ namespace DG.Tweening
 	public static class DOTweenAnimationExtensions
 	{
 		/// <summary>
-		/// <para>この型変数 Tは、あなたが「このメソッドは任意の型 <T> に対応しますよ」と宣言するために必要です。</para>
-		/// <para> C#のジェネリックメソッドのルールであり、型安全性を保つための明示的な宣言です。</para>
+		/// コンポーネントが T であるか（派生クラスや実装するインターフェースを含む）
 		/// </summary>
 		/// <returns>指定したコンポーネントのいずれかを継承しているかどうか</returns>
 		public static bool IsSameOrSubclassOf<T>(this Component t) => t is T;
