@@ -60,10 +60,10 @@ namespace InterfaceClass
             image.sprite = StaticFunctions.getSpriteInResources("Pics/UIPics/" + node.Attributes["SpriteName"].Value);
             if (node.Attributes["InputType"]!=null)
             {
-                string intputType = node.Attributes["InputType"].Value;
-                StaticFunctions.setInputType(input1, intputType);
-                StaticFunctions.setInputType(input2, intputType);
-                StaticFunctions.setInputType(input3, intputType);
+                string inputType = node.Attributes["InputType"].Value;
+                StaticFunctions.setInputType(input1, inputType);
+                StaticFunctions.setInputType(input2, inputType);
+                StaticFunctions.setInputType(input3, inputType);
             }
             if(node.Attributes["Text1"]!=null)
             {
